@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Classe de base des éléments du gameplay (pin, player, etc.).
+/// </summary>
+public abstract class GameplayElements : MonoBehaviour
+{
+
+}
