@@ -36,11 +36,10 @@ public class DelayedBonusManager : Singleton<DelayedBonusManager>
 
             if (stepsLeft <= 0)
             {
-                // A bonus that does not repeat, or whose effect fails, ends once its timer reaches
-                // zero.
-                if (bonus.Repeat)
-                    if (bonus.ApplyEffect())
-                        stepsLeft = bonus.RepeatTiming.GetStepsTotal();
+                // At zero the effect applies; a bonus that is not finished waits its repeat period
+                // again.
+                if (!bonus.ApplyEffect())
+                    stepsLeft = bonus.RepeatTiming.GetStepsTotal();
             }
 
             // The timer stays positive only after a reset, so a bonus reaching zero without reset

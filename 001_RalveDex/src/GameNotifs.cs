@@ -7,14 +7,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.Events;
 
 /// <summary>
-/// Implemented by whatever opens a speech window, so it can react once the player dismisses it.
-/// </summary>
-public interface ISpeechLauncher
-{
-    void OnSpeechClosed();
-}
-
-/// <summary>
 /// Singleton containing all speechs to display.
 /// </summary>
 public class GameNotifs : MonoSingleton<GameNotifs>, ISpeechLauncher

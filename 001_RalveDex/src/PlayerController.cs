@@ -150,6 +150,12 @@ public class PlayerController : MonoBehaviour
     {
         if (m_AllowPinClick)
         {
+            // The pin under the mouse opens its details, as its marker's button does, when it holds an event.
+            Pin _Pin = Controller.GetPointedElement<Pin>(Input.mousePosition, Mathf.Infinity, m_PinClickMask.value);
+            if (_Pin != null && _Pin.CurrentEvent != null)
+            {
+                _Pin.Clicked();
+            }
         }
     }
 

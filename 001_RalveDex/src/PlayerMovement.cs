@@ -40,6 +40,7 @@ public class PlayerMovement : MonoBehaviour
 
     Vector3 m_StartPoint = Vector3.zero;
     Vector3 m_EndPoint = Vector3.zero;
+    int m_MoveSteps = 0;
 
     #endregion Settings
 
@@ -77,6 +78,7 @@ public class PlayerMovement : MonoBehaviour
         IntEventsManager.TriggerEvent("Player_StartMove", _Pin.PinID);
         m_StartPoint = transform.position;
         m_EndPoint = _Pin.transform.position;
+        m_MoveSteps = GameHelpers.DistancePlayerPin(_Pin);
 
         // The player faces the destination before moving.
         transform.forward = m_EndPoint - m_StartPoint;
@@ -91,9 +93,9 @@ public class PlayerMovement : MonoBehaviour
     {
         if (m_UseMoveSteps)
         {
-            // With move steps enabled, the distance to the pin is spent as steps before the dialog
-            // opens.
-            GameLoop.Instance.ProcessSteps(GameHelpers.DistancePlayerPin(_Pin));
+            // With move steps enabled, the distance to the pin, taken when the move started, is spent
+            // as steps before the dialog opens.
+            GameLoop.Instance.ProcessSteps(m_MoveSteps);
         }
 
         IntEventsManager.TriggerEvent("Player_EndMove", _Pin.PinID);
