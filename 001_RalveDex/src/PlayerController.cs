@@ -150,7 +150,8 @@ public class PlayerController : MonoBehaviour
     {
         if (m_AllowPinClick)
         {
-            // The pin under the mouse opens its details, as its marker's button does, when it holds an event.
+            // The pin under the mouse opens its details when it holds an event, as its marker's button
+            // does.
             Pin _Pin = Controller.GetPointedElement<Pin>(Input.mousePosition, Mathf.Infinity, m_PinClickMask.value);
             if (_Pin != null && _Pin.CurrentEvent != null)
             {

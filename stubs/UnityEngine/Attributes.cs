@@ -28,43 +28,29 @@ namespace UnityEngine
 
     public class HeaderAttribute : PropertyAttribute
     {
-        public readonly string header;
-
         public HeaderAttribute(string _Header)
         {
-            header = _Header;
         }
     }
 
     public class TooltipAttribute : PropertyAttribute
     {
-        public readonly string tooltip;
-
         public TooltipAttribute(string _Tooltip)
         {
-            tooltip = _Tooltip;
         }
     }
 
     public class RangeAttribute : PropertyAttribute
     {
-        public readonly float min;
-        public readonly float max;
-
         public RangeAttribute(float _Min, float _Max)
         {
-            min = _Min;
-            max = _Max;
         }
     }
 
     public class MinAttribute : PropertyAttribute
     {
-        public readonly float min;
-
         public MinAttribute(float _Min)
         {
-            min = _Min;
         }
     }
 

@@ -121,7 +121,7 @@ namespace UnityEngine
         static float Degrees(float _Radians)
         {
             float degrees = _Radians * 180.0f / MathF.PI % 360.0f;
-            return degrees < 0 ? degrees + 360.0f : degrees;
+            return degrees < 0 ? degrees + 360.0f : degrees + 0.0f;
         }
     }
 

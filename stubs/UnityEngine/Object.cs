@@ -116,7 +116,7 @@ namespace UnityEngine
 
         public Transform transform { get { return (Transform)m_Components[0]; } }
 
-        public bool activeInHierarchy { get { return m_ActiveSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+        internal bool activeInHierarchy { get { return m_ActiveSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
         /// <summary>
         /// Objects that become active get Awake and OnEnable, those that become inactive OnDisable.

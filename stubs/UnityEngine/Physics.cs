@@ -42,8 +42,8 @@ namespace UnityEngine
             direction = _Direction * (1.0f / _Direction.magnitude);
         }
 
-        public Vector3 origin { get; }
-        public Vector3 direction { get; }
+        internal Vector3 origin { get; }
+        internal Vector3 direction { get; }
     }
 
     public struct RaycastHit

@@ -7,13 +7,8 @@ namespace RalveDex
     /// </summary>
     public class IfCheckedAttribute : PropertyAttribute
     {
-        public readonly string fieldName;
-        public readonly bool value;
-
         public IfCheckedAttribute(string _FieldName, bool _Value)
         {
-            fieldName = _FieldName;
-            value = _Value;
         }
     }
 
@@ -30,15 +25,8 @@ namespace RalveDex
     /// </summary>
     public class AnimCurveAttribute : PropertyAttribute
     {
-        public readonly float width;
-        public readonly float height;
-        public readonly AnimCurveColor color;
-
         public AnimCurveAttribute(float _Width, float _Height, AnimCurveColor _Color)
         {
-            width = _Width;
-            height = _Height;
-            color = _Color;
         }
     }
 }
