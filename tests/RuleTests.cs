@@ -86,6 +86,18 @@ public class RuleTests
     }
 
     [Fact]
+    public void Bonuses_AStepsBonusAdvancesTheGameAndANotificationBonusShowsItsSpeechOnTime()
+    {
+        Game.Play();
+        Game.SolveFire();
+        Game.Do("click PinMarker", "click Move", "wait 1.1", "click Answer2");
+
+        // Steps 5 and 6 from the bonus, 7 from the answer; the fire's notification was due at turn 1.
+        Assert.Equal(7, GameLoop.Instance.ElapsedSteps);
+        Assert.Equal("A storm is coming from the sea.", Game.Text("SpeechText"));
+    }
+
+    [Fact]
     public void Events_TriggerAtTheirStepAndApplyTheUnsolvedBonusWhenTheyMissedIt()
     {
         Game.Play();
