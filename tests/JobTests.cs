@@ -166,11 +166,11 @@ public class JobTests
         Assert.Equal(30, Player.Instance.Temperature);
         Assert.Equal("Turn one", Game.Text("SpeechText"));
 
-        GameLoop.Instance.ProcessSteps(5);
+        GameLoop.Instance.ProcessSteps(7);
         GameLoop.Instance.ProcessSteps(1);
         EventsManager.StopListening("Gameplay_Win", onWin);
         Assert.True(won);
-        Assert.Equal(10, GameLoop.Instance.ElapsedSteps);
+        Assert.Equal(12, GameLoop.Instance.ElapsedSteps);
     }
 
     [Fact]

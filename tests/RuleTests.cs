@@ -103,13 +103,12 @@ public class RuleTests
         Game.Play();
         GameLoop.Instance.ProcessSteps(2);
         Assert.Null(Game.Pin(1).CurrentEvent);
-        GameLoop.Instance.ProcessSteps(1);
-        Assert.Equal("Dry rivers", Game.Pin(1).CurrentEvent.EventName);
 
-        GameEvent missed = Game.Event("Missed", 2, new GameTiming(0, 1), "m_UnsolvedDelay", new GameTiming(0, 4),
+        GameEvent missed = Game.Event("Missed", 2, new GameTiming(0, 1), "m_UnsolvedDelay", new GameTiming(0, 3),
             "m_UnsolvedBonus", new Bonus[] { Program.Asset<BonusMoney>("m_MoneyValue", -1000) });
         GameEventsManager.Instance.Add(missed);
         GameLoop.Instance.ProcessSteps(1);
+        Assert.Equal("Dry rivers", Game.Pin(1).CurrentEvent.EventName);
         Assert.Equal(10000, Player.Instance.Money);
         GameLoop.Instance.ProcessSteps(1);
         Assert.Equal(9000, Player.Instance.Money);
