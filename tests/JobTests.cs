@@ -110,6 +110,20 @@ public class JobTests
         Game.Do("click CloseSpeech");
         Assert.Equal("PinDialog", Game.View);
         Assert.Equal("The forest of Norland burns. What do we do?", Game.Text("DialogText"));
+
+        // Away from the world origin, the walk stays on the planet's surface.
+        Game.Play();
+        Game.Do("click PinMarker");
+        Planet.Instance.transform.position = new Vector3(3, 0, 0);
+        Player.Instance.transform.position = new Vector3(3, 1, 0);
+        Game.Do("click Move", "wait 0.5");
+        Assert.Equal(1, (Player.Instance.transform.position - Planet.Instance.transform.position).magnitude, 3);
+
+        // A second Move on the way replaces the first: one arrival, its distance taken from mid-way.
+        Game.Play();
+        Game.Do("click PinMarker", "click Move", "wait 0.5", "click PinMarker", "click Move", "wait 1.1");
+        Assert.Equal(1, GameLoop.Instance.ElapsedSteps);
+        Assert.Equal(1, Game.Count("OK, some speeches to display first... (1)."));
     }
 
     [Fact]
@@ -139,12 +153,15 @@ public class JobTests
         Game.SolveFire();
         Game.Do("click PinMarker", "click Move", "wait 1.1");
 
-        // The flood that the fire's answer added had missed its step: at step 4 its damage applies.
+        // The flood that the fire's answer added at step 2 reaches Norland two steps later.
         Assert.Equal(4, GameLoop.Instance.ElapsedSteps);
-        Assert.Equal(9000, Player.Instance.Money);
+        Assert.Equal("Forgotten flood", Game.Pin(0).CurrentEvent.EventName);
 
         Game.Do("click Answer1");
-        Assert.Equal(7000, Player.Instance.Money);
+        Assert.Equal(8000, Player.Instance.Money);
+        GameLoop.Instance.ProcessSteps(1);
+        Assert.Equal(13000, Player.Instance.Money);
+        // Left there for its three steps, the flood costs its damage.
         GameLoop.Instance.ProcessSteps(1);
         Assert.Equal(12000, Player.Instance.Money);
     }

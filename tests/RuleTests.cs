@@ -98,21 +98,28 @@ public class RuleTests
     }
 
     [Fact]
-    public void Events_TriggerAtTheirStepAndApplyTheUnsolvedBonusWhenTheyMissedIt()
+    public void Events_TriggerAfterTheirTimingAndApplyTheUnsolvedBonusOnlyWhenLeftOnTheirPin()
     {
         Game.Play();
-        GameLoop.Instance.ProcessSteps(2);
+        Bonus[] cost = { Program.Asset<BonusMoney>("m_MoneyValue", -1000) };
+        GameEventsManager.Instance.Add(Game.Event("Answered", 1, new GameTiming(0, 1), "m_UnsolvedDelay", new GameTiming(0, 2),
+            "m_UnsolvedBonus", cost, "m_Dialog", Program.Asset<Dialog>("m_Answer1", Answer())));
+        GameLoop.Instance.ProcessSteps(1);
+        Game.Pin(1).ValidateAnswer(1);
         Assert.Null(Game.Pin(1).CurrentEvent);
 
-        GameEvent missed = Game.Event("Missed", 2, new GameTiming(0, 1), "m_UnsolvedDelay", new GameTiming(0, 3),
-            "m_UnsolvedBonus", new Bonus[] { Program.Asset<BonusMoney>("m_MoneyValue", -1000) });
+        // Added at step 2, one step later it is on its pin.
+        GameEvent missed = Game.Event("Missed", 2, new GameTiming(0, 1), "m_UnsolvedDelay", new GameTiming(0, 3), "m_UnsolvedBonus", cost);
         GameEventsManager.Instance.Add(missed);
         GameLoop.Instance.ProcessSteps(1);
         Assert.Equal("Dry rivers", Game.Pin(1).CurrentEvent.EventName);
+        Assert.Same(missed, Game.Pin(2).CurrentEvent);
+        Assert.Equal(10000, Player.Instance.Money);
+
+        GameLoop.Instance.ProcessSteps(2);
         Assert.Equal(10000, Player.Instance.Money);
         GameLoop.Instance.ProcessSteps(1);
         Assert.Equal(9000, Player.Instance.Money);
-        Assert.Null(Game.Pin(2).CurrentEvent);
     }
 
     [Fact]

@@ -18,9 +18,9 @@ public class GameEventsManager : MonoSingleton<GameEventsManager>
         {
             gameEvent = _GameEvent;
 
-            stepsToTrigger = _GameEvent.Timing.GetStepsTotal();
-            // Only the step part of the unsolved delay is added; its turns are ignored.
-            stepsLeftBeforeUnsolved = _GameEvent.Timing.GetStepsTotal() + _GameEvent.UnsolvedDelay.Steps;
+            // The timing counts from the step at which the event is added.
+            stepsToTrigger = GameLoop.Instance.ElapsedSteps + _GameEvent.Timing.GetStepsTotal();
+            stepsLeftBeforeUnsolved = stepsToTrigger + _GameEvent.UnsolvedDelay.GetStepsTotal();
         }
     }
 
@@ -99,22 +99,23 @@ public class GameEventsManager : MonoSingleton<GameEventsManager>
         List<GameEvent> _GameEventsToTrigger = new List<GameEvent>();
         List<GameEvent> _GameEventsToUntrigger = new List<GameEvent>();
 
-        // Trigger times are absolute step counts compared for equality, so a timer added after its
-        // step has passed never fires.
+        // Timers hold the absolute steps at which they fire, counted from when they were added.
         int _Step = GameLoop.Instance.ElapsedSteps;
 
         int _Count = m_GameEvents.Count;
         for (int i = 0; i < _Count; i++)
         {
-            // An event that triggers is removed, so its unsolved bonus never applies in that case.
+            // An event that triggers keeps its timer until its unsolved step.
             if (m_GameEvents[i].stepsToTrigger == _Step)
             {
                 _GameEventsToTrigger.Add(m_GameEvents[i].gameEvent);
-                _IndexesToRemove.Add(i);
             }
             else if (m_GameEvents[i].stepsLeftBeforeUnsolved == _Step)
             {
-                _GameEventsToUntrigger.Add(m_GameEvents[i].gameEvent);
+                // Its unsolved bonus applies only if the event still waits on its pin.
+                Pin _Pin = PinsManager.Instance.GetPinByID(m_GameEvents[i].gameEvent.TargetPin);
+                if (_Pin != null && _Pin.CurrentEvent == m_GameEvents[i].gameEvent)
+                    _GameEventsToUntrigger.Add(m_GameEvents[i].gameEvent);
                 _IndexesToRemove.Add(i);
             }
         }

@@ -51,7 +51,8 @@ public class PlayerMovement : MonoBehaviour
     /// </summary>
     public bool MoveToPin(Pin _Pin)
     {
-        // A second call starts another coroutine while the first still runs.
+        // A second call replaces the movement still running.
+        CancelRoutine();
         m_MovementRoutine = StartCoroutine(MovementRoutine(_Pin, m_MovementDuration));
         return false;
     }
@@ -121,8 +122,8 @@ public class PlayerMovement : MonoBehaviour
 
             Vector3 _Planet = Planet.Instance.transform.position;
             // Slerp between positions relative to the planet gives an arc over the surface; the
-            // result stays relative to the planet centre.
-            Vector3 _NextPosition = Vector3.Slerp(m_StartPoint - _Planet, m_EndPoint - _Planet, _Time);
+            // planet centre is added back to place it in the world.
+            Vector3 _NextPosition = _Planet + Vector3.Slerp(m_StartPoint - _Planet, m_EndPoint - _Planet, _Time);
 
             transform.position = _NextPosition;
             // The player stands upright on the surface, its up axis pointing away from the planet
