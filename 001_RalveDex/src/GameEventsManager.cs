@@ -110,7 +110,7 @@ public class GameEventsManager : MonoSingleton<GameEventsManager>
             {
                 _GameEventsToTrigger.Add(m_GameEvents[i].gameEvent);
             }
-            else if (m_GameEvents[i].stepsLeftBeforeUnsolved == _Step)
+            if (m_GameEvents[i].stepsLeftBeforeUnsolved == _Step)
             {
                 // Its unsolved bonus applies only if the event still waits on its pin.
                 Pin _Pin = PinsManager.Instance.GetPinByID(m_GameEvents[i].gameEvent.TargetPin);
