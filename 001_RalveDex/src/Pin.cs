@@ -158,7 +158,7 @@ public class Pin : MonoBehaviour, ISpeechLauncher
 	public void Clicked()
     {
         //mise en place des informations
-        GameObject _GO = Instantiate(m_DetailsUIPrefab.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject _GO = Instantiate(m_DetailsUIPrefab.gameObject, Vector3.zero, Quaternion.identity);
         // The details UI is parented to the game canvas without keeping world position.
         _GO.transform.SetParent(UIGameView.GetCanvas().transform, false);
 
@@ -316,7 +316,7 @@ public class Pin : MonoBehaviour, ISpeechLauncher
     /// </summary>
     private void ForceShowDialog()
     {
-        GameObject _GO = Instantiate(m_DialogUIPrefab.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject _GO = Instantiate(m_DialogUIPrefab.gameObject, Vector3.zero, Quaternion.identity);
         _GO.transform.SetParent(UIGameView.GetCanvas().transform, false);
 
         UIPinDialog _DialogUI = _GO.GetComponent<UIPinDialog>();
@@ -333,7 +333,7 @@ public class Pin : MonoBehaviour, ISpeechLauncher
     /// </summary>
     private void ForceShowSpeech(Speech _Speech)
     {
-        GameObject _GO = Instantiate(m_SpeechUIPrefab.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject _GO = Instantiate(m_SpeechUIPrefab.gameObject, Vector3.zero, Quaternion.identity);
         _GO.transform.SetParent(UIGameView.GetCanvas().transform, false);
 
         UISpeech _SpeechUI = _GO.GetComponent<UISpeech>();
@@ -397,7 +397,7 @@ public class Pin : MonoBehaviour, ISpeechLauncher
         if (m_UI == null)
         {
             // The UI is created lazily on first request and is parented to the planet UI canvas.
-            m_UI = Instantiate(m_UIPrefab.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+            m_UI = Instantiate(m_UIPrefab.gameObject, Vector3.zero, Quaternion.identity);
             m_UI.transform.SetParent(PlanetUI.GetCanvas().transform, false);
             PinUI _UI = m_UI.GetComponent<PinUI>();
             if (_UI)
