@@ -91,12 +91,12 @@ public class Player : MonoSingleton<Player>
     /// </summary>
     public void AddTemperature(float _Amount)
     {
-        // Temperature is clamped to 0..c_MaxTemperature.
+        // Temperature is clamped to c_MinTemperature..c_MaxTemperature.
         m_Temperature += _Amount;
 
-        if (m_Temperature < 0)
+        if (m_Temperature < c_MinTemperature)
         {
-            m_Temperature = 0;
+            m_Temperature = c_MinTemperature;
         }
         else if (m_Temperature >= c_MaxTemperature)
         {
