@@ -104,11 +104,15 @@ public class RuleTests
         Bonus[] cost = { Program.Asset<BonusMoney>("m_MoneyValue", -1000) };
         GameEventsManager.Instance.Add(Game.Event("Answered", 1, new GameTiming(0, 1), "m_UnsolvedDelay", new GameTiming(0, 2),
             "m_UnsolvedBonus", cost, "m_Dialog", Program.Asset<Dialog>("m_Answer1", Answer())));
+        GameEventsManager.Instance.Add(Game.Event("AnsweredLast", 2, new GameTiming(0, 1), "m_UnsolvedDelay", new GameTiming(0, 2),
+            "m_UnsolvedBonus", cost, "m_Dialog", Program.Asset<Dialog>("m_Answer1", Answer())));
         GameLoop.Instance.ProcessSteps(1);
         Game.Pin(1).ValidateAnswer(1);
         Assert.Null(Game.Pin(1).CurrentEvent);
+        // The answer's own step is AnsweredLast's unsolved step 3.
+        Game.Pin(2).ValidateAnswer(1);
 
-        // Added at step 2, one step later it is on its pin.
+        // Added at step 3, one step later it is on its pin.
         GameEvent missed = Game.Event("Missed", 2, new GameTiming(0, 1), "m_UnsolvedDelay", new GameTiming(0, 3), "m_UnsolvedBonus", cost);
         GameEventsManager.Instance.Add(missed);
         GameLoop.Instance.ProcessSteps(1);

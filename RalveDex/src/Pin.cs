@@ -53,6 +53,11 @@ public class Pin : MonoBehaviour, ISpeechLauncher
     private GameEvent m_CurrentEvent = null;
 
     /// <summary>
+    /// L'event a-t-il reçu sa réponse ? Il ne compte alors plus comme en attente sur le pin.
+    /// </summary>
+    private bool m_IsAnswered = false;
+
+    /// <summary>
     /// Le joueur veut-il affichage un dialogue ?
     /// </summary>
     private bool m_IntentToShowDialog = false;
@@ -135,6 +140,7 @@ public class Pin : MonoBehaviour, ISpeechLauncher
             if (m_CurrentEvent == null)
             {
                 m_CurrentEvent = _GameEvent;
+                m_IsAnswered = false;
                 // Other listeners learn which pin received an event through its ID.
                 IntEventsManager.TriggerEvent("Pins_AppendEvent", m_PinID);
                 return true;
@@ -235,6 +241,9 @@ public class Pin : MonoBehaviour, ISpeechLauncher
     /// </summary>
     public void ValidateAnswer(int _Index)
     {
+        // Once answered, the event no longer waits on the pin, through the answer's steps and its
+        // after-dialog speeches, until it is released.
+        m_IsAnswered = true;
         // Only answers 1 and 2 exist; any other index applies no bonus but still ends the dialog.
         switch(_Index)
         {
@@ -354,7 +363,7 @@ public class Pin : MonoBehaviour, ISpeechLauncher
     {
         // The cheaper null test comes second, so the raycast runs every frame even for pins with
         // no event.
-        return IsFaceCam() && m_CurrentEvent != null;
+        return IsFaceCam() && CurrentEvent != null;
     }
 
     /// <summary>
@@ -429,7 +438,8 @@ public class Pin : MonoBehaviour, ISpeechLauncher
     /// </summary>
     public GameEvent CurrentEvent
     {
-        get { return m_CurrentEvent; }
+        // An answered event no longer counts as the pin's.
+        get { return m_IsAnswered ? null : m_CurrentEvent; }
     }
 
     /// <summary>
